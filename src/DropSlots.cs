@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Boo.Lang;
 using UnityScript.Lang;
 [Serializable]
 public class DropSlots : MonoBehaviour

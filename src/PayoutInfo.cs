@@ -1,0 +1,7 @@
+using System;
+[Serializable]
+public class PayoutInfo
+{
+	public int ID;
+	public int amount;
+}
