@@ -167,6 +167,10 @@ public class DropSlots : MonoBehaviour
 		}
 	}
 	public virtual void Click(Vector3 position) {
+		if (this.showPayTable) {
+			this.showPayTable = (bool)( false );
+			return;
+		}
 		Ray ray = this.GetComponent<Camera>().ScreenPointToRay(position);
 		RaycastHit hit;
 		hit = ( ( RaycastHit ) default(RaycastHit) );
@@ -897,6 +901,10 @@ public class DropSlots : MonoBehaviour
 			UnityEngine.GUI.color = UnityEngine.Color.black;
 			UnityEngine.GUI.Label(new UnityEngine.Rect(( guiPosition1.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition1.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), ( ( object ) display ).ToString());
 		    }
+		if (this.showPayTable) {
+			UnityEngine.GUI.color = UnityEngine.Color.white;
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((( float ) 0), (( float ) 0), (( float ) UnityEngine.Screen.width), (( float ) UnityEngine.Screen.height)), this.payTableImage);
+		}
 	}
 	public virtual void Main() {
 	}
