@@ -29,6 +29,7 @@ public class WinTests
 		for (int reel = 0; reel < 5; reel++) {
 			Assert.Equal(reel >= 3, (bool) middle[reel]);
 			Assert.Equal(reel < 3 ? top[reel] : middle[reel], slots.reelInfo[reel].slotOrder[1].sprite);
+			Assert.True(slots.reelInfo[reel].slotOrder[2].sprite);
 			Assert.Equal(reel >= 3, top.Contains(slots.reelInfo[reel].slotOrder[2].sprite));
 		}
 		Example.RunUntilIdle(slots);
