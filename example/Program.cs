@@ -51,7 +51,6 @@ public static class Example
 		for (int i = 0; i < 5; i++) {
 			slots.trapDoors[i] = PlaceSprite("Trap door " + i, new Vector3(i * 1.05f - 3.15f, -1.5f, 0)).GetComponent<SpriteRenderer>();
 		}
-		// GenerateNewID never picks the last icon.
 		slots.iconInfo = new[] {
 			Icon("Cherry", IconInfo.IconType.Normal, 0, 1, 2, 5, 10),
 			Icon("Bell", IconInfo.IconType.Normal, 0, 0, 3, 10, 25),

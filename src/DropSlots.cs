@@ -100,7 +100,7 @@ public class DropSlots : MonoBehaviour
 				this.Click(( ( Vector3 ) Input.GetTouch(0).position ));
 			}
 		}
-		if (Input.touchCount == 3 || Input.touchCount == 4) {
+		if (Input.touchCount == 0) {
 			if (this.touching) {
 				this.touching = false;
 			}
@@ -460,7 +460,7 @@ public class DropSlots : MonoBehaviour
 		int randomValue;
 		randomValue = ( ( int ) default(int) );
 		while (true) {
-			randomValue = UnityEngine.Random.Range(( ( int ) 0 ), ( ( ( int ) ( ( System.Array ) this.iconInfo).Length ) - 1 ));
+			randomValue = UnityEngine.Random.Range(( ( int ) 0 ), ( ( int ) ( ( System.Array ) this.iconInfo).Length ));
 			float oddsValue = UnityBuiltins.parseFloat(( int ) this.iconInfo[randomValue].frequency) + 1;
 			float secondOddsValue = UnityEngine.Random.value;
 			if (!(1 / oddsValue <= secondOddsValue)) {
@@ -722,7 +722,7 @@ public class DropSlots : MonoBehaviour
 							this.SpawnSymbol(n, 0);
 							this.SpawnSymbol(n, 1);
 							this.SpawnSymbol(n, 2);
-							break;
+							continue;
 						}
 						if ((( UnityEngine.Object ) this.reelInfo[n].slotOrder[2].sprite ) != ( UnityEngine.Object ) null) {
 							this.reelInfo[n].slotOrder[0].sprite = this.reelInfo[n].slotOrder[2].sprite;

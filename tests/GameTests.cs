@@ -12,6 +12,8 @@ public class GameTests
 		Assert.Equal(15, symbols.Distinct().Count(symbol => symbol));
 		Assert.All(symbols, symbol => Assert.Contains(symbol.name, slots.iconInfo.Select(icon => icon.Name)));
 		Assert.Equal(new[] { "5", "1", "", "5" }, slots.displayInfo.Select(display => display.textObject.text));
+		// Every icon, the last one too, can be drawn.
+		Assert.Equal(slots.iconInfo.Length, Enumerable.Range(0, 300).Select(_ => slots.GenerateNewID()).Distinct().Count());
 	}
 
 	[Fact]
@@ -110,5 +112,10 @@ public class GameTests
 		Input.Tap(new Vector2(point.x, point.y));
 		Example.RunUntilIdle(slots);
 		Assert.Equal("2", Text(slots, DisplayInfo.FunctionType.BetAmount));
+		// A frame with the finger lifted, then the next tap is taken too.
+		FrameLoop.Step(Example.FrameTime);
+		Input.Tap(new Vector2(point.x, point.y));
+		Example.RunUntilIdle(slots);
+		Assert.Equal("5", Text(slots, DisplayInfo.FunctionType.BetAmount));
 	}
 }

@@ -38,6 +38,16 @@ public class WinTests
 	}
 
 	[Fact]
+	public void AnAvalancheThatEmptiesWholeReelsStillValuesTheNewBoardAndEndsTheSpin() {
+		DropSlots slots = Settled();
+		slots.dropping = true;
+		string lemons = "Lemon Lemon Lemon Lemon Lemon";
+		Land(slots, lemons, lemons, lemons);
+		Example.RunUntilIdle(slots);
+		Assert.False(slots.dropping);
+	}
+
+	[Fact]
 	public void ScattersWonGiveFreeSpinsThatTakeNoBetWhileLinesAndBetStayPut() {
 		DropSlots slots = Settled();
 		Land(slots, "Scatter Lemon Scatter Lemon Scatter", Filler, Filler);
