@@ -90,7 +90,6 @@ public class DropSlots : MonoBehaviour
 		this.fadeValue = 1;
 	}
 	public virtual void Update() {
-		bool dc = true;
 		if (Input.GetMouseButtonDown(0)) {
 			this.Click(Input.mousePosition);
 		}
@@ -110,7 +109,7 @@ public class DropSlots : MonoBehaviour
 			if (this.userData.fluxCoins != this.userData.coins && !this.csEmittion.enabled) {
 				this.csEmittion.enabled = true;
 			}
-			if (this.userData.fluxCoins == this.userData.coins && this.csEmittion.enabled == dc) {
+			if (this.userData.fluxCoins == this.userData.coins && this.csEmittion.enabled) {
 				this.csEmittion.enabled = false;
 			}
 			this.effectsTimer += Time.deltaTime;
@@ -173,7 +172,6 @@ public class DropSlots : MonoBehaviour
 		}
 		Ray ray = this.GetComponent<Camera>().ScreenPointToRay(position);
 		RaycastHit hit;
-		hit = ( ( RaycastHit ) default(RaycastHit) );
 		if (Physics.Raycast(ray, out hit, (float)100)) {
 			for (int i = 0; i < ( ( System.Array ) this.buttonInfo).Length; i++)
 			    {
@@ -232,8 +230,7 @@ public class DropSlots : MonoBehaviour
 		    {
 			for (int j = 0; j < 3; j++)
 			    {
-				ref Vector3 linePositions = ref this.linePositions[( ( int ) i * 3 ) + j];
-				linePositions = new UnityEngine.Vector3(this.elbowPositions[( ( int ) i * 3 ) + j].x, this.elbowPositions[( ( int ) i * 3 ) + j].y, ( -0.5f ));
+				this.linePositions[( ( int ) i * 3 ) + j] = new UnityEngine.Vector3(this.elbowPositions[( ( int ) i * 3 ) + j].x, this.elbowPositions[( ( int ) i * 3 ) + j].y, ( -0.5f ));
 			    }
 		    }
 		for (int k = 0; k < ( ( System.Array ) this.linesInfo.lineInfo).Length; k++)
@@ -260,12 +257,10 @@ public class DropSlots : MonoBehaviour
 		lineBoxRenderer.SetPosition(1, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[0]]);
 		lineBoxRenderer.startWidth = ( this.linesInfo.lineWidth );
 		lineBoxRenderer.endWidth = ( this.linesInfo.lineWidth );
-		Transform lastSegment = null;
-		lastSegment = this.linesInfo.lineInfo[ID].lineParent.transform;
+		Transform lastSegment = this.linesInfo.lineInfo[ID].lineParent.transform;
 		for (int i = 0; i < 5; i++)
 		    {
-			Transform currentSegment = null;
-			currentSegment = this.linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
+			Transform currentSegment = this.linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
 			( ( Component ) currentSegment ).GetComponent<Renderer>().material = ( ( Component ) lastSegment ).gameObject.GetComponent<Renderer>().sharedMaterial;
 			LineRenderer iconRenderer = ( LineRenderer ) ( ( Component ) currentSegment ).GetComponent(typeof(LineRenderer));
 			iconRenderer.SetPosition(0, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]]);
@@ -289,12 +284,10 @@ public class DropSlots : MonoBehaviour
 		lineBoxRenderer.SetPosition(1, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[( ( int ) 4 )]]);
 		lineBoxRenderer.startWidth = ( this.linesInfo.lineWidth );
 		lineBoxRenderer.endWidth = ( this.linesInfo.lineWidth );
-		Transform lastSegment = null;
-		lastSegment = this.linesInfo.lineInfo[ID].lineParent.transform;
+		Transform lastSegment = this.linesInfo.lineInfo[ID].lineParent.transform;
 		for (int i = 4; i > ( ( int ) ( -1 ) ); i--)
 		    {
-			Transform currentSegment = null;
-			currentSegment = this.linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
+			Transform currentSegment = this.linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
 			( ( Component ) currentSegment ).GetComponent<Renderer>().sharedMaterial = ( ( Component ) lastSegment ).GetComponent<Renderer>().sharedMaterial;
 			LineRenderer iconRenderer = ( LineRenderer ) ( ( Component ) currentSegment ).GetComponent(typeof(LineRenderer));
 			iconRenderer.SetPosition(0, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]]);
@@ -458,7 +451,6 @@ public class DropSlots : MonoBehaviour
 	}
 	public virtual int GenerateNewID() {
 		int randomValue;
-		randomValue = ( ( int ) default(int) );
 		while (true) {
 			randomValue = UnityEngine.Random.Range(( ( int ) 0 ), ( ( int ) ( ( System.Array ) this.iconInfo).Length ));
 			float oddsValue = UnityBuiltins.parseFloat(( int ) this.iconInfo[randomValue].frequency) + 1;
@@ -476,8 +468,7 @@ public class DropSlots : MonoBehaviour
 			this.linesInfo.lineInfo[i].winningValue = ( ( int ) 0 );
 			this.linesInfo.lineInfo[i].winner = false;
 		    }
-		int iconsFound;
-		iconsFound = ( ( int ) default(int) );
+		int iconsFound = 0;
 		for (int j = 0; j < ( ( System.Array ) this.faceIcons).Length; j++)
 		    {
 			if (this.iconInfo[this.faceIcons[j]].iconType == IconInfo.IconType.Scatter) {
@@ -685,13 +676,9 @@ public class DropSlots : MonoBehaviour
 			this.StartCoroutine(this.CheckForAnimatedIcons(r, ( ( int ) ( ( ( int ) ( ( System.Array ) this.reelInfo[r].slotOrder).Length ) - 1 ) - 2 )));
 		    }
 		this.UpdateText();
-		int m;
-		m = ( ( int ) default(int) );
-		int p;
-		p = ( ( int ) default(int) );
-		for (m = 0; m < ( ( int ) 5 ); m++)
+		for (int m = 0; m < ( ( int ) 5 ); m++)
 		    {
-			for (p = 0; p < ( ( int ) 3 ); p++)
+			for (int p = 0; p < ( ( int ) 3 ); p++)
 			    {
 				if (winningSlots[( ( int ) m * 3 ) + p] == "Destroy") {
 					this.StartCoroutine(this.ExplodeSymbol(m, p));
