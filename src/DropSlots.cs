@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityScript.Lang;
 [Serializable]
 public class DropSlots : MonoBehaviour
 {
@@ -453,7 +452,7 @@ public class DropSlots : MonoBehaviour
 		int randomValue;
 		while (true) {
 			randomValue = UnityEngine.Random.Range(( ( int ) 0 ), ( ( int ) ( ( System.Array ) this.iconInfo).Length ));
-			float oddsValue = UnityBuiltins.parseFloat(( int ) this.iconInfo[randomValue].frequency) + 1;
+			float oddsValue = this.iconInfo[randomValue].frequency + 1;
 			float secondOddsValue = UnityEngine.Random.value;
 			if (!(1 / oddsValue <= secondOddsValue)) {
 				break;

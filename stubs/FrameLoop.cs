@@ -141,11 +141,3 @@ namespace UnityEngine.SceneManagement
 		}
 	}
 }
-
-namespace UnityScript.Lang
-{
-	public static class UnityBuiltins
-	{
-		public static float parseFloat(int value) => value;
-	}
-}
