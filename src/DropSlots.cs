@@ -879,13 +879,13 @@ public class DropSlots : MonoBehaviour
 		    {
 			UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.MiddleCenter;
 			UnityEngine.GUI.skin.label.fontSize = ( ( int ) this.linesInfo.lineNumberSize );
-			UnityEngine.Vector3 guiPosition = this.GetComponent<Camera>().WorldToScreenPoint(this.linesInfo.lineInfo[i].lineBoxPosition);
-			UnityEngine.Vector2 guiPosition1 = new UnityEngine.Vector2(guiPosition.x, (( float ) UnityEngine.Screen.height ) - guiPosition.y);
+			UnityEngine.Vector3 screenPosition = this.GetComponent<Camera>().WorldToScreenPoint(this.linesInfo.lineInfo[i].lineBoxPosition);
+			UnityEngine.Vector2 guiPosition = new UnityEngine.Vector2(screenPosition.x, (( float ) UnityEngine.Screen.height ) - screenPosition.y);
 			UnityEngine.GUI.color = ( ( Color ) this.linesInfo.lineInfo[i].thisColor );
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(( guiPosition1.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition1.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), (( Texture ) this.linesInfo.lineBlock) as UnityEngine.Texture);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(( guiPosition.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), (( Texture ) this.linesInfo.lineBlock) as UnityEngine.Texture);
 			int display = i + (( int ) 1 );
 			UnityEngine.GUI.color = UnityEngine.Color.black;
-			UnityEngine.GUI.Label(new UnityEngine.Rect(( guiPosition1.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition1.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), ( ( object ) display ).ToString());
+			UnityEngine.GUI.Label(new UnityEngine.Rect(( guiPosition.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), ( ( object ) display ).ToString());
 		    }
 		if (this.showPayTable) {
 			UnityEngine.GUI.color = UnityEngine.Color.white;
