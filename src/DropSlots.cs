@@ -166,7 +166,7 @@ public class DropSlots : MonoBehaviour
 	}
 	public virtual void Click(Vector3 position) {
 		if (this.showPayTable) {
-			this.showPayTable = (bool)( false );
+			this.showPayTable = false;
 			return;
 		}
 		Ray ray = this.GetComponent<Camera>().ScreenPointToRay(position);
@@ -662,11 +662,11 @@ public class DropSlots : MonoBehaviour
 				this.linesInfo.lineInfo[i].winningIconIDs = new int[0];
 			}
 		    }
-		bool destroySymbols = (bool)( false );
+		bool destroySymbols = false;
 		if (!(payout <= ( ( int ) 0 ))) {
-			this.AddCoins(payout, (bool ) true);
+			this.AddCoins(payout, true);
 			payout = ( ( int ) 0 );
-			destroySymbols = (bool)( true );
+			destroySymbols = true;
 		}
 		for (int r = 0; r < ( ( System.Array ) this.reelInfo).Length; r++)
 		    {
@@ -687,7 +687,7 @@ public class DropSlots : MonoBehaviour
 		if (!destroySymbols) {
 			this.EndSpin();
 		}
-		this.spinning = (bool)( false );
+		this.spinning = false;
 		if (destroySymbols) {
 			yield return new WaitForSeconds(1.1f);
 			this.DisableAllVisuals();
@@ -696,8 +696,8 @@ public class DropSlots : MonoBehaviour
 		    {
 			for (int q = 0; q < ( ( int ) 3 ); q++)
 			    {
-				this.reelInfo[n].slotOrder[q].canAnimate = (bool)( false );
-				this.reelInfo[n].slotOrder[q].animating = (bool)( false );
+				this.reelInfo[n].slotOrder[q].canAnimate = false;
+				this.reelInfo[n].slotOrder[q].animating = false;
 				UnityEngine.Vector3 newSymbols = new UnityEngine.Vector3((( float ) this.GenerateNewID()), (( float ) this.GenerateNewID()), (( float ) this.GenerateNewID()));
 				if (q == ( ( int ) 0 ) && ( UnityEngine.Object ) this.reelInfo[n].slotOrder[0].sprite == ( UnityEngine.Object ) null) {
 					if ((( UnityEngine.Object ) this.reelInfo[n].slotOrder[1].sprite ) == ( UnityEngine.Object ) null) {
@@ -753,10 +753,10 @@ public class DropSlots : MonoBehaviour
 					if (n == ( ( int ) 4 ) && destroySymbols) {
 						yield return new WaitForSeconds(( ( float ) 1 ));
 						this.totalPayout = ( ( int ) 0 );
-						this.PopulateFaceIcons((bool ) false);
+						this.PopulateFaceIcons(false);
 						this.CalculatePayout();
-						this.spinning = (bool)( true );
-						destroySymbols = (bool)( false );
+						this.spinning = true;
+						destroySymbols = false;
 					}
 				}
 				yield return new WaitForSeconds(( ( float ) 0 ));
@@ -775,7 +775,7 @@ public class DropSlots : MonoBehaviour
 		spriteObject.AddComponent<Rigidbody2D>();
 		spriteObject.GetComponent<Rigidbody2D>().gravityScale = (( float ) 15);
 		spriteObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeRotation;
-		this.reelInfo[r].slotOrder[s].collided = (bool)( false );
+		this.reelInfo[r].slotOrder[s].collided = false;
 		if (( ( int ) ( ( System.Array ) this.iconInfo).Length ) > 0) {
 			this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>().sprite = this.iconInfo[this.reelInfo[r].slotOrder[s].ID].sprite;
 			this.reelInfo[r].slotOrder[s].size = new UnityEngine.Vector2(((Renderer)this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>()).bounds.extents.x * 2, ((Renderer)this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>()).bounds.extents.y * 2);
@@ -802,7 +802,7 @@ public class DropSlots : MonoBehaviour
 		if (this.scattersLeft == (( int ) 0 )) {
 			this.LightenButtons();
 		}
-		this.dropping = (bool)( false );
+		this.dropping = false;
 	}
 	public virtual IEnumerator CheckForAnimatedIcons(int r, int s) {
 		SlotInfo info = this.reelInfo[r].slotOrder[s];
@@ -816,7 +816,7 @@ public class DropSlots : MonoBehaviour
 					yield return new WaitForSeconds(this.iconInfo[info.ID].animatedFramesPerSecond);
 					if (!this.spinning && i == ( ( ( int ) ( ( ( System.Array ) this.iconInfo[info.ID].spriteAnimation).Length ) ) - 1 )) {
 						((( SpriteRenderer ) info.sprite.GetComponent<SpriteRenderer>())).sprite = ( ( Sprite ) this.iconInfo[info.ID].spriteAnimation[( ( int ) 0 )] );
-						info.canAnimate = (bool)( false );
+						info.canAnimate = false;
 					}
 				}
 			    }
@@ -838,7 +838,7 @@ public class DropSlots : MonoBehaviour
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
 	}
 	public virtual void PayTable() {
-		this.showPayTable = (bool)( true );
+		this.showPayTable = true;
 	}
 	public virtual void UpdateTotalWin(TextMesh text) {
 		if (this.totalPayout == 0) {
