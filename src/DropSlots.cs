@@ -95,7 +95,7 @@ public class DropSlots : MonoBehaviour
 		if (Input.touchCount > 0 && !this.touching) {
 			if (Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began && !this.touching) {
 				this.touching = true;
-				this.Click(( ( Vector3 ) Input.GetTouch(0).position ));
+				this.Click(Input.GetTouch(0).position);
 			}
 		}
 		if (Input.touchCount == 0) {
@@ -171,13 +171,13 @@ public class DropSlots : MonoBehaviour
 		}
 		Ray ray = this.GetComponent<Camera>().ScreenPointToRay(position);
 		RaycastHit hit;
-		if (Physics.Raycast(ray, out hit, (float)100)) {
+		if (Physics.Raycast(ray, out hit, 100)) {
 			for (int i = 0; i < ( ( System.Array ) this.buttonInfo).Length; i++)
 			    {
 				if (( UnityEngine.Object ) this.buttonInfo[i].sprite != ( UnityEngine.Object ) null && ( UnityEngine.Object ) hit.transform == ( UnityEngine.Object ) this.buttonInfo[i].sprite.transform) {
 					if (this.buttonInfo[i].functionType == ButtonInfo.FunctionType.Spin) {
 						if (this.scattersLeft == ( ( int ) 0 )) {
-							(( GameObject ) this.gameObject).SendMessage(this.buttonInfo[i].functionType.ToString(), (( object ) (this.lineCount * this.betAmounts[this.currentBet])));
+							this.gameObject.SendMessage(this.buttonInfo[i].functionType.ToString(), this.lineCount * this.betAmounts[this.currentBet]);
 						}
 					}else {
 						this.Invoke(this.buttonInfo[i].functionType.ToString(), (( float ) 0));
@@ -188,10 +188,10 @@ public class DropSlots : MonoBehaviour
 	}
 	public virtual IEnumerator GenerateNewColumns() {
 		if (( UnityEngine.Object ) this.currentSymbolBundle != ( UnityEngine.Object ) null) {
-			UnityEngine.Object.Destroy(( UnityEngine.Object ) this.currentSymbolBundle);
+			UnityEngine.Object.Destroy(this.currentSymbolBundle);
 		}
 		this.currentSymbolBundle = new UnityEngine.GameObject();
-		((( GameObject ) this.currentSymbolBundle) as UnityEngine.Object).name = "Symbols";
+		this.currentSymbolBundle.name = "Symbols";
 		for (int i = 0; i < 5; i++)
 		    {
 			for (int j = 0; j < 3; j++)
@@ -207,17 +207,17 @@ public class DropSlots : MonoBehaviour
 		GameObject lineObject;
 		if (!( UnityEngine.Object ) this.lines) {
 			lineObject = new UnityEngine.GameObject();
-			((( GameObject ) lineObject) as UnityEngine.Object).name = "LineManager";
+			lineObject.name = "LineManager";
 			this.lines = lineObject;
 		}
 		GameObject currentLine = new UnityEngine.GameObject();
 		currentLine.AddComponent<LineRenderer>();
-		((( GameObject ) currentLine) as UnityEngine.Object).name = "NewLine";
+		currentLine.name = "NewLine";
 		for (int i = 0; i < 5; i++)
 		    {
 			GameObject lineSegment = new UnityEngine.GameObject();
 			lineSegment.AddComponent<LineRenderer>();
-			((( GameObject ) lineSegment) as UnityEngine.Object).name = ("Segment " + i.ToString());
+			lineSegment.name = ("Segment " + i.ToString());
 			lineSegment.transform.parent = currentLine.transform;
 		    }
 		currentLine.transform.parent = this.lines.transform;
@@ -252,7 +252,7 @@ public class DropSlots : MonoBehaviour
 	}
 	public virtual void LineVisuals(int ID) {
 		LineRenderer lineBoxRenderer = ( LineRenderer ) this.linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer));
-		lineBoxRenderer.SetPosition(0, ( ( Vector3 ) ( this.linesInfo.lineInfo[ID].lineBoxPosition + new UnityEngine.Vector3((( float ) 0.5f), (( float ) 0), ( -0.5f )) ) ));
+		lineBoxRenderer.SetPosition(0, this.linesInfo.lineInfo[ID].lineBoxPosition + new UnityEngine.Vector3(0.5f, 0, -0.5f));
 		lineBoxRenderer.SetPosition(1, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[0]]);
 		lineBoxRenderer.startWidth = ( this.linesInfo.lineWidth );
 		lineBoxRenderer.endWidth = ( this.linesInfo.lineWidth );
@@ -260,8 +260,8 @@ public class DropSlots : MonoBehaviour
 		for (int i = 0; i < 5; i++)
 		    {
 			Transform currentSegment = this.linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
-			( ( Component ) currentSegment ).GetComponent<Renderer>().material = ( ( Component ) lastSegment ).gameObject.GetComponent<Renderer>().sharedMaterial;
-			LineRenderer iconRenderer = ( LineRenderer ) ( ( Component ) currentSegment ).GetComponent(typeof(LineRenderer));
+			currentSegment.GetComponent<Renderer>().material = lastSegment.gameObject.GetComponent<Renderer>().sharedMaterial;
+			LineRenderer iconRenderer = ( LineRenderer ) currentSegment.GetComponent(typeof(LineRenderer));
 			iconRenderer.SetPosition(0, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]]);
 			iconRenderer.startWidth = ( this.linesInfo.lineWidth );
 			iconRenderer.endWidth = ( this.linesInfo.lineWidth );
@@ -270,7 +270,7 @@ public class DropSlots : MonoBehaviour
 				iconRenderer.startWidth = ( this.linesInfo.lineWidth );
 				iconRenderer.endWidth = ( this.linesInfo.lineWidth );
 			}else {
-				iconRenderer.SetPosition(1, ( ( Vector3 ) ( this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]] + new UnityEngine.Vector3((( float ) 5), (( float ) 0), ( -0.5f )) ) ));
+				iconRenderer.SetPosition(1, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]] + new UnityEngine.Vector3(5, 0, -0.5f));
 				iconRenderer.startWidth = ( this.linesInfo.lineWidth );
 				iconRenderer.endWidth = ( this.linesInfo.lineWidth );
 			}
@@ -279,7 +279,7 @@ public class DropSlots : MonoBehaviour
 	}
 	public virtual void ReverseLineVisuals(int ID) {
 		LineRenderer lineBoxRenderer = ( LineRenderer ) this.linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer));
-		lineBoxRenderer.SetPosition(0, ( ( Vector3 ) ( this.linesInfo.lineInfo[ID].lineBoxPosition - new UnityEngine.Vector3((( float ) 0.5f), (( float ) 0), ( -0.5f )) ) ));
+		lineBoxRenderer.SetPosition(0, this.linesInfo.lineInfo[ID].lineBoxPosition - new UnityEngine.Vector3(0.5f, 0, -0.5f));
 		lineBoxRenderer.SetPosition(1, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[( ( int ) 4 )]]);
 		lineBoxRenderer.startWidth = ( this.linesInfo.lineWidth );
 		lineBoxRenderer.endWidth = ( this.linesInfo.lineWidth );
@@ -287,8 +287,8 @@ public class DropSlots : MonoBehaviour
 		for (int i = 4; i > ( ( int ) ( -1 ) ); i--)
 		    {
 			Transform currentSegment = this.linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
-			( ( Component ) currentSegment ).GetComponent<Renderer>().sharedMaterial = ( ( Component ) lastSegment ).GetComponent<Renderer>().sharedMaterial;
-			LineRenderer iconRenderer = ( LineRenderer ) ( ( Component ) currentSegment ).GetComponent(typeof(LineRenderer));
+			currentSegment.GetComponent<Renderer>().sharedMaterial = lastSegment.GetComponent<Renderer>().sharedMaterial;
+			LineRenderer iconRenderer = ( LineRenderer ) currentSegment.GetComponent(typeof(LineRenderer));
 			iconRenderer.SetPosition(0, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]]);
 			iconRenderer.startWidth = ( this.linesInfo.lineWidth );
 			iconRenderer.endWidth = ( this.linesInfo.lineWidth );
@@ -297,7 +297,7 @@ public class DropSlots : MonoBehaviour
 				iconRenderer.startWidth = ( this.linesInfo.lineWidth );
 				iconRenderer.endWidth = ( this.linesInfo.lineWidth );
 			}else {
-				iconRenderer.SetPosition(1, ( ( Vector3 ) ( this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]] - new UnityEngine.Vector3((( float ) 5), (( float ) 0), ( -0.5f )) ) ));
+				iconRenderer.SetPosition(1, this.linePositions[this.linesInfo.lineInfo[ID].lineNumbers[i]] - new UnityEngine.Vector3(5, 0, -0.5f));
 				iconRenderer.startWidth = ( this.linesInfo.lineWidth );
 				iconRenderer.endWidth = ( this.linesInfo.lineWidth );
 			}
@@ -413,7 +413,7 @@ public class DropSlots : MonoBehaviour
 			this.dropping = true;
 			this.totalPayout = 0;
 			this.DisableAllVisuals();
-			this.userData.coins = ( float ) ( this.userData.coins - Deduction );
+			this.userData.coins = this.userData.coins - Deduction;
 			this.userData.fluxCoins = this.userData.coins;
 			this.userData.AddExperience(this.betAmounts[this.currentBet] * this.lineCount);
 			this.UpdateText();
@@ -458,7 +458,7 @@ public class DropSlots : MonoBehaviour
 				break;
 			}
 		}
-		return ( ( int ) randomValue );
+		return randomValue;
 	}
 	public virtual void CalculatePayout() {
 		for (int i = 0; i < ( ( System.Array ) this.linesInfo.lineInfo).Length; i++)
@@ -632,8 +632,8 @@ public class DropSlots : MonoBehaviour
 		if (( UnityEngine.Object ) this.audioInfo[4].audioClip) {
 			this.GetComponent<AudioSource>().PlayOneShot(this.audioInfo[4].audioClip);
 		}
-		UnityEngine.Object.Instantiate<ParticleSystem>(this.explosionParticle, (this.reelInfo[r].slotOrder[( ( int ) 2 ) - n].sprite.transform.position + new UnityEngine.Vector3(((float)( this.reelInfo[r].slotOrder[( ( int ) 2 ) - n].size.x / 2 ) ), ((float)( this.reelInfo[r].slotOrder[( ( int ) 2 ) - n].size.y / 2 ) ), (( float ) 0))), UnityEngine.Quaternion.Euler((( float ) 0), (( float ) 180), (( float ) 0)));
-		UnityEngine.Object.Destroy(( UnityEngine.Object ) this.reelInfo[r].slotOrder[( ( int ) 2 ) - n].sprite);
+		UnityEngine.Object.Instantiate<ParticleSystem>(this.explosionParticle, this.reelInfo[r].slotOrder[2 - n].sprite.transform.position + new UnityEngine.Vector3(this.reelInfo[r].slotOrder[2 - n].size.x / 2, this.reelInfo[r].slotOrder[2 - n].size.y / 2, 0), UnityEngine.Quaternion.Euler(0, 180, 0));
+		UnityEngine.Object.Destroy(this.reelInfo[r].slotOrder[2 - n].sprite);
 	}
 	public virtual IEnumerator CheckForWinningSymbols() {
 		float payout = 0;
@@ -698,7 +698,7 @@ public class DropSlots : MonoBehaviour
 			    {
 				this.reelInfo[n].slotOrder[q].canAnimate = false;
 				this.reelInfo[n].slotOrder[q].animating = false;
-				UnityEngine.Vector3 newSymbols = new UnityEngine.Vector3((( float ) this.GenerateNewID()), (( float ) this.GenerateNewID()), (( float ) this.GenerateNewID()));
+				UnityEngine.Vector3 newSymbols = new UnityEngine.Vector3(this.GenerateNewID(), this.GenerateNewID(), this.GenerateNewID());
 				if (q == ( ( int ) 0 ) && ( UnityEngine.Object ) this.reelInfo[n].slotOrder[0].sprite == ( UnityEngine.Object ) null) {
 					if ((( UnityEngine.Object ) this.reelInfo[n].slotOrder[1].sprite ) == ( UnityEngine.Object ) null) {
 						if ((( UnityEngine.Object ) this.reelInfo[n].slotOrder[2].sprite ) == ( UnityEngine.Object ) null) {
@@ -766,11 +766,11 @@ public class DropSlots : MonoBehaviour
 	public virtual void SpawnSymbol(int r, int s) {
 		GameObject spriteObject = new UnityEngine.GameObject();
 		spriteObject.AddComponent<AudioSource>();
-		( ( AudioSource ) spriteObject.GetComponent<AudioSource>()).GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
-		( ( AudioSource ) spriteObject.GetComponent<AudioSource>()).GetComponent<AudioSource>().priority = ( ( int ) 200 );
+		spriteObject.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
+		spriteObject.GetComponent<AudioSource>().priority = 200;
 		spriteObject.AddComponent<SpriteRenderer>();
 		this.reelInfo[r].slotOrder[s].sprite = spriteObject;
-		(( UnityEngine.Object ) this.reelInfo[r].slotOrder[s].sprite).name = this.iconInfo[this.reelInfo[r].slotOrder[s].ID].Name;
+		this.reelInfo[r].slotOrder[s].sprite.name = this.iconInfo[this.reelInfo[r].slotOrder[s].ID].Name;
 		this.reelInfo[r].slotOrder[s].sprite.transform.localScale = new UnityEngine.Vector3(this.iconSize, this.iconSize, (( float ) 1));
 		spriteObject.AddComponent<Rigidbody2D>();
 		spriteObject.GetComponent<Rigidbody2D>().gravityScale = (( float ) 15);
@@ -778,8 +778,8 @@ public class DropSlots : MonoBehaviour
 		this.reelInfo[r].slotOrder[s].collided = false;
 		if (( ( int ) ( ( System.Array ) this.iconInfo).Length ) > 0) {
 			this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>().sprite = this.iconInfo[this.reelInfo[r].slotOrder[s].ID].sprite;
-			this.reelInfo[r].slotOrder[s].size = new UnityEngine.Vector2(((Renderer)this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>()).bounds.extents.x * 2, ((Renderer)this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>()).bounds.extents.y * 2);
-			float yPos = ( ( ( Renderer ) ( ( SpriteRenderer ) this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>() ) ).bounds.extents.y / 2 ) - ( ( ( Component ) ( ( SpriteRenderer ) this.trapDoors[( ( int ) 0 )] ) ).transform.position.y * 1.05f );
+			this.reelInfo[r].slotOrder[s].size = new UnityEngine.Vector2(this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>().bounds.extents.x * 2, this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>().bounds.extents.y * 2);
+			float yPos = ( this.reelInfo[r].slotOrder[s].sprite.GetComponent<SpriteRenderer>().bounds.extents.y / 2 ) - ( this.trapDoors[0].transform.position.y * 1.05f );
 			float offset = this.reelInfo[r].slotOrder[s].size.x * 2.5f;
 			this.reelInfo[r].slotOrder[s].sprite.transform.position = new UnityEngine.Vector3(( r * 1.05f ) * this.reelInfo[r].slotOrder[s].size.x - offset - 0.65f, yPos + s * 1.25f * this.reelInfo[r].slotOrder[s].size.y, (( float ) 0));
 			this.reelInfo[r].slotOrder[s].sprite.AddComponent<BoxCollider2D>();
@@ -810,12 +810,12 @@ public class DropSlots : MonoBehaviour
 			for (int i = 0; i < ( ( ( int ) ( ( System.Array ) this.iconInfo[info.ID].spriteAnimation).Length ) ); i++)
 			    {
 				if (( UnityEngine.Object ) this.iconInfo[info.ID].spriteAnimation[i] != ( UnityEngine.Object ) null && ( UnityEngine.Object ) info.sprite) {
-					((( SpriteRenderer ) info.sprite.GetComponent<SpriteRenderer>())).sprite = ( ( Sprite ) this.iconInfo[info.ID].spriteAnimation[i] );
+					info.sprite.GetComponent<SpriteRenderer>().sprite = this.iconInfo[info.ID].spriteAnimation[i];
 				}
 				if (!this.spinning) {
 					yield return new WaitForSeconds(this.iconInfo[info.ID].animatedFramesPerSecond);
 					if (!this.spinning && i == ( ( ( int ) ( ( ( System.Array ) this.iconInfo[info.ID].spriteAnimation).Length ) ) - 1 )) {
-						((( SpriteRenderer ) info.sprite.GetComponent<SpriteRenderer>())).sprite = ( ( Sprite ) this.iconInfo[info.ID].spriteAnimation[( ( int ) 0 )] );
+						info.sprite.GetComponent<SpriteRenderer>().sprite = this.iconInfo[info.ID].spriteAnimation[0];
 						info.canAnimate = false;
 					}
 				}
@@ -825,7 +825,7 @@ public class DropSlots : MonoBehaviour
 	public virtual void UpdateText() {
 		for (int i = 0; i < ( ( System.Array ) this.displayInfo).Length; i++)
 		    {
-			(( GameObject ) this.gameObject).SendMessage(( "Update" + this.displayInfo[i].functionType.ToString() ), ( ( object ) this.displayInfo[i].textObject ));
+			this.gameObject.SendMessage("Update" + this.displayInfo[i].functionType.ToString(), this.displayInfo[i].textObject);
 		    }
 	}
 	public virtual void UpdateLineCount(TextMesh text) {
@@ -855,7 +855,7 @@ public class DropSlots : MonoBehaviour
 		for (int i = 0; i < ( ( System.Array ) this.buttonInfo).Length; i++)
 		    {
 			if (this.buttonInfo[i].functionType != ButtonInfo.FunctionType.PayTable && this.buttonInfo[i].functionType != ButtonInfo.FunctionType.Lobby && this.buttonInfo[i].functionType != ButtonInfo.FunctionType.Settings && ( UnityEngine.Object ) this.buttonInfo[i].sprite != ( UnityEngine.Object ) null && this.buttonInfo[i].sprite.GetComponent<SpriteRenderer>().material.color != UnityEngine.Color.gray) {
-				((( Renderer ) this.buttonInfo[i].sprite.GetComponent<SpriteRenderer>())).material.color = UnityEngine.Color.gray;
+				this.buttonInfo[i].sprite.GetComponent<SpriteRenderer>().material.color = UnityEngine.Color.gray;
 			}
 		    }
 	}
@@ -863,7 +863,7 @@ public class DropSlots : MonoBehaviour
 		for (int i = 0; i < ( ( System.Array ) this.buttonInfo).Length; i++)
 		    {
 			if (( UnityEngine.Object ) this.buttonInfo[i].sprite != ( UnityEngine.Object ) null && this.buttonInfo[i].sprite.GetComponent<SpriteRenderer>().material.color != UnityEngine.Color.white) {
-				((( Renderer ) this.buttonInfo[i].sprite.GetComponent<SpriteRenderer>())).material.color = UnityEngine.Color.white;
+				this.buttonInfo[i].sprite.GetComponent<SpriteRenderer>().material.color = UnityEngine.Color.white;
 			}
 		    }
 	}
@@ -871,7 +871,7 @@ public class DropSlots : MonoBehaviour
 		if (!this.dropping && !this.spinning && this.scattersLeft == (( int ) 0 )) {
 			this.lineCount = ( ( int ) ( ( System.Array ) this.linesInfo.lineInfo).Length );
 			this.currentBet = this.maxBet;
-			this.StartCoroutine(this.Spin((( float ) ( this.lineCount * this.betAmounts[this.currentBet] ) )));
+			this.StartCoroutine(this.Spin(this.lineCount * this.betAmounts[this.currentBet]));
 		}
 	}
 	public virtual void OnGUI() {
@@ -880,16 +880,16 @@ public class DropSlots : MonoBehaviour
 			UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.MiddleCenter;
 			UnityEngine.GUI.skin.label.fontSize = ( ( int ) this.linesInfo.lineNumberSize );
 			UnityEngine.Vector3 screenPosition = this.GetComponent<Camera>().WorldToScreenPoint(this.linesInfo.lineInfo[i].lineBoxPosition);
-			UnityEngine.Vector2 guiPosition = new UnityEngine.Vector2(screenPosition.x, (( float ) UnityEngine.Screen.height ) - screenPosition.y);
-			UnityEngine.GUI.color = ( ( Color ) this.linesInfo.lineInfo[i].thisColor );
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(( guiPosition.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), (( Texture ) this.linesInfo.lineBlock) as UnityEngine.Texture);
+			UnityEngine.Vector2 guiPosition = new UnityEngine.Vector2(screenPosition.x, UnityEngine.Screen.height - screenPosition.y);
+			UnityEngine.GUI.color = this.linesInfo.lineInfo[i].thisColor;
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(guiPosition.x - this.linesInfo.lineBoxSize.x / 2, guiPosition.y - this.linesInfo.lineBoxSize.y / 2, this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), this.linesInfo.lineBlock);
 			int display = i + (( int ) 1 );
 			UnityEngine.GUI.color = UnityEngine.Color.black;
-			UnityEngine.GUI.Label(new UnityEngine.Rect(( guiPosition.x - this.linesInfo.lineBoxSize.x / (( float ) 2) ), ( guiPosition.y - this.linesInfo.lineBoxSize.y / (( float ) 2) ), this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), ( ( object ) display ).ToString());
+			UnityEngine.GUI.Label(new UnityEngine.Rect(guiPosition.x - this.linesInfo.lineBoxSize.x / 2, guiPosition.y - this.linesInfo.lineBoxSize.y / 2, this.linesInfo.lineBoxSize.x, this.linesInfo.lineBoxSize.y), display.ToString());
 		    }
 		if (this.showPayTable) {
 			UnityEngine.GUI.color = UnityEngine.Color.white;
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((( float ) 0), (( float ) 0), (( float ) UnityEngine.Screen.width), (( float ) UnityEngine.Screen.height)), this.payTableImage);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.payTableImage);
 		}
 	}
 	public virtual void Main() {
